@@ -112,14 +112,17 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		public Transform transform;
-		internal List<Component> components = new List<Component>();
+		// Open to the host, which finds the scripts of a scene by type.
+		public List<Component> components = new List<Component>();
 		private bool active = true;
 		internal bool destroyed;
 
 		public GameObject(string name)
 		{
 			this.name = name;
-			transform = AddComponent<Transform>();
+			transform = new Transform();
+			transform.gameObject = this;
+			components.Add(transform);
 			Engine.objects.Add(this);
 		}
 
