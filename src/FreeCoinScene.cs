@@ -64,6 +64,7 @@ public class FreeCoinScene : MonoBehaviour {
 		// AndroidJavaClass works only on an Android device.
 		AndroidJavaClass activityClass				= new AndroidJavaClass("com.gamemenu.engine.SDK");
 		activityClass.CallStatic("onShowVideo");
+		Advertisement.Show(null, new ShowOptions { resultCallback = mj });
 	}
 	
 	public void back() 
