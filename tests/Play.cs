@@ -13,6 +13,8 @@ public static class Play
 
 	public static UserProfile fresh()
 	{
+		Scenes.register();
+		Engine.pendingLevel = null;
 		PlayerPrefs.open(null);
 		ProfileManager.settings = null;
 		ProfileManager.userProfile = null;
@@ -31,7 +33,6 @@ public static class Play
 
 	public static void load(string scene)
 	{
-		Scenes.register();
 		Engine.load(scene);
 		Engine.frame(FRAME);
 	}
