@@ -103,12 +103,15 @@ public static class Program
 		Engine.frame(FRAME);
 	}
 
-	// The index-th component of that type, or with no index the first on a shown object.
+	// The index-th component of the game's type of that name, or with no index the first on a shown object.
 	static Component find(string typeName, int index)
 	{
 		Type type = typeof(Menu).Assembly.GetType(typeName);
-		if (type == null)
-			return null;
+		return type == null ? null : find(type, index);
+	}
+
+	public static Component find(Type type, int index)
+	{
 		Component first = null;
 		int n = 0;
 		foreach (GameObject go in Engine.objects)

@@ -37,19 +37,10 @@ public static class Play
 		Engine.frame(FRAME);
 	}
 
-	// The first of that type on a shown object, else the first.
+	// The first of that type on a shown object, else the first, as the example's commands find it.
 	public static T find<T>() where T : Component
 	{
-		T first = null;
-		foreach (GameObject go in Engine.objects.ToArray())
-		{
-			T c = go.GetComponent<T>();
-			if (c != null && go.activeInHierarchy)
-				return c;
-			if (c != null && first == null)
-				first = c;
-		}
-		return first;
+		return (T)Program.find(typeof(T), -1);
 	}
 
 	public static void click<T>(string method) where T : Component
