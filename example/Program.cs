@@ -18,7 +18,7 @@ public static class Program
 		Scenes.register();
 		Engine.load("Shop");
 		Engine.frame(FRAME);
-		Console.WriteLine("Shop opened. Commands: click Type.method | click Type[i].method | wait SECONDS | key Escape | type TEXT | press CAPTION | enable Type | show");
+		Console.WriteLine("Shop opened. Commands: click Type.method | click Type[i].method | wait SECONDS | key Escape | type TEXT | press CAPTION | slide VALUE NAME | enable Type | show");
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null)
 			run(line.Trim());
@@ -56,6 +56,9 @@ public static class Program
 			case "press":
 				GUI.pressed = arg;
 				Engine.frame(FRAME);
+				break;
+			case "slide":
+				slide(arg);
 				break;
 			case "enable":
 				Behaviour b = find(arg, -1) as Behaviour;
@@ -101,6 +104,30 @@ public static class Program
 		}
 		c.gameObject.SendMessage(method);
 		Engine.frame(FRAME);
+	}
+
+	// "VALUE NAME": the drag that the widget library passes on to the shown slider of that name.
+	static void slide(string arg)
+	{
+		int space = arg.IndexOf(' ');
+		float value;
+		if (space < 0 || !float.TryParse(arg.Substring(0, space), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+		{
+			Console.WriteLine("slide takes a value and a name, such as: slide 0.3 Music Volume");
+			return;
+		}
+		string name = arg.Substring(space + 1).Trim();
+		foreach (GameObject go in Engine.objects)
+		{
+			UISlider slider = go.GetComponent<UISlider>();
+			if (slider != null && go.name == name && go.activeInHierarchy)
+			{
+				slider.value = value;
+				Engine.frame(FRAME);
+				return;
+			}
+		}
+		Console.WriteLine("no shown slider " + name);
 	}
 
 	// The index-th component of the game's type of that name, or with no index the first on a shown object.

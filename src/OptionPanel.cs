@@ -32,9 +32,8 @@ public class OptionPanel : BaseShopPanel
         ProfileManager.settings.sfxVolume.setValue(soundVolume.value);
         ProfileManager.settings.musicVolume.setValue(musicVolume.value);
         ProfileManager.settings.sensitivity.setValue(sensitivity.value);
-        // Steering mode follows touchToSteer.isEnabled here, while chooseTilt and chooseTouch
-        // already save it straight away, even if options are then cancelled.
-        if (touchToSteer.isEnabled)
+        // Steering follows the tick shown: selectedSprite[1] marks touch.
+        if (selectedSprite[1].gameObject.activeSelf)
         {
             ProfileManager.settings.touchControl.setValue(true);
         }

@@ -330,7 +330,6 @@ public class ShopTests
 		Play.click<OptionPanel>("chooseTilt");
 		Assert.False(s.touchControl);
 		Assert.True(o.selectedSprite[0].gameObject.activeSelf);
-		o.touchToSteer.isEnabled = false;
 		Play.click<OptionPanel>("applyOption");
 		Assert.Equal(0.1f, (float)s.musicVolume);
 		Assert.Equal(0.2f, (float)s.sfxVolume);
