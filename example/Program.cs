@@ -82,7 +82,7 @@ public static class Program
 	}
 
 	// "Type.method" or "Type[i].method": the press that the widget library sends to the handler.
-	static void click(string arg)
+	public static bool click(string arg)
 	{
 		int dot = arg.LastIndexOf('.');
 		string type = dot < 0 ? arg : arg.Substring(0, dot);
@@ -95,15 +95,16 @@ public static class Program
 		if (c == null || c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
 		{
 			Console.WriteLine("no " + arg + " in this scene");
-			return;
+			return false;
 		}
 		if (!c.gameObject.activeInHierarchy)
 		{
 			Console.WriteLine(c.gameObject.name + " is hidden");
-			return;
+			return false;
 		}
 		c.gameObject.SendMessage(method);
 		Engine.frame(FRAME);
+		return true;
 	}
 
 	// "VALUE NAME": the drag that the widget library passes on to the shown slider of that name.

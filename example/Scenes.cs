@@ -274,6 +274,7 @@ public static class Scenes
 		g.deathCamera = death;
 		CameraForDeath cd = death.AddComponent<CameraForDeath>();
 		cd.cam2 = death.AddComponent<Camera>();
+		cd.cam2.fieldOfView = 30f;
 		cd.cam2.enabled = false;
 		cd.cam1 = add<Camera>("Ride Camera", death);
 	}

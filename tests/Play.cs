@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.Advertisements;
+using Xunit;
 
 /// <summary>
 /// Runs the scenes as the example does: its builders, the engine stand-in's frames, and clicks sent
@@ -28,6 +29,11 @@ public static class Play
 		Advertisement.result = ShowResult.Finished;
 		Time.timeScale = 1f;
 		Engine.quit = false;
+		RollGift.isRolling = false;
+		RollGift.isFreeRoll = false;
+		PaymentMenu.paymentType = PaymentMenu.PAYMENT_TYPE.COIN;
+		// 0 until Menu.Awake sets it by edition.
+		MenuData.FUEL_REGEN_DELTA = 0;
 		return ProfileManager.userProfile;
 	}
 
@@ -43,10 +49,11 @@ public static class Play
 		return (T)Program.find(typeof(T), -1);
 	}
 
+	// The example's click: a missing handler or a hidden button fails the test.
 	public static void click<T>(string method) where T : Component
 	{
-		find<T>().gameObject.SendMessage(method);
-		Engine.frame(FRAME);
+		string arg = typeof(T).FullName + "." + method;
+		Assert.True(Program.click(arg), arg);
 	}
 
 	public static void wait(float seconds)

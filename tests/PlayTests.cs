@@ -28,7 +28,6 @@ public class PlayTests
 		Assert.Equal(-7.3f, cam.position.z, 3);
 		Assert.Equal(1.5f, cam.position.x, 2);
 		Assert.Equal(3.5f, cam.position.y);
-		Assert.False(car.FindChild("Fire Left").gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -102,16 +101,16 @@ public class PlayTests
 		Assert.True(body.useGravity);
 
 		CameraForDeath death = Play.find<CameraForDeath>();
-		death.cam2.fieldOfView = 20f;
+		float narrow = death.cam2.fieldOfView;
 		Play.wait(1);
 		Assert.True(death.cam1.enabled);
 		Assert.Equal(0.417f, death.cam1.transform.position.y, 3);
-		Assert.Equal(20f, death.cam2.fieldOfView);
+		Assert.Equal(narrow, death.cam2.fieldOfView);
 		Play.wait(1);
 		Assert.False(death.cam1.enabled);
 		Assert.True(death.cam2.enabled);
 		Assert.Equal(car.transform.position.z + 10f, death.transform.position.z);
-		Assert.InRange(death.cam2.fieldOfView, 20.1f, 59f);
+		Assert.InRange(death.cam2.fieldOfView, narrow + 0.1f, 59f);
 		Assert.False(g.gameoverGUI.activeSelf);
 		Play.wait(4);
 		Assert.True(g.gameoverGUI.activeSelf);

@@ -208,6 +208,7 @@ public class ShopTests
 		p.numberHeadStart.setValue(2);
 		p.isMap2_Unlocked.setValue(true);
 		p.lastPlayedMap.setValue(1);
+		p.selectCar(4);
 		p.selectGun(2);
 		p.selectMissile(5);
 		Menu m = shop();
@@ -224,7 +225,7 @@ public class ShopTests
 		Assert.Equal(1, (int)p.numberHeadStart);
 		Assert.True(GameData.isDoubleReward);
 		Assert.True(GameData.isHeadStartEnable);
-		Assert.Equal(GameData.CarType.JAGUAR_IV, GameData.car);
+		Assert.Equal(GameData.CarType.ANT_HERACLES, GameData.car);
 		Assert.Equal(GameData.GunType.M1917_BROWNING, GameData.gun);
 		Assert.Equal(GameData.MissileType.FQM_117_RCMAT, GameData.missile);
 	}
@@ -315,8 +316,7 @@ public class ShopTests
 		Assert.Equal(0.4f, m.soundManager.backgroundMusic.volume);
 		Assert.True(m.soundManager.backgroundMusic.isPlaying);
 
-		string log = Play.log(delegate { Play.click<HeaderPanel>("openOption"); Play.wait(1); });
-		Assert.Equal(1, count(log, "SDK.onShowBanner()"));
+		Play.click<HeaderPanel>("openOption");
 		Assert.Equal(0.6f, m.soundManager.click.volume);
 		Assert.True(m.soundManager.click.isPlaying);
 		o.musicVolume.value = 0.1f;

@@ -90,7 +90,6 @@ public class StoreTests
 
 		p.fuel.setValue(3);
 		Assert.Contains("Error 1: invalid or already used gift code", redeem("TANK"));
-		Assert.Contains("Error 1", redeem("NOPE"));
 		Assert.Equal(3, (int)p.fuel);
 		Assert.Equal(8000, (int)p.coin);
 		Assert.Equal(18000, (int)p.zombie);

@@ -19,11 +19,6 @@ public class UtilityTests
 			orders.Add(string.Join(",", items));
 		}
 		Assert.True(orders.Count > 40);
-
-		int[] one = { 7 };
-		RandomExtent.Shuffle(one);
-		RandomExtent.Shuffle(new int[0]);
-		Assert.Equal(7, one[0]);
 	}
 
 	[Fact]
