@@ -53,7 +53,8 @@ public class FreeCoinScene : MonoBehaviour {
 					receiveButton[i].gameObject.SetActive(true);
 					// Shows watched over required, for example "3/5".
 					numberViewLabel[i].text = ProfileManager.userProfile.numberViewVideo + "/" + GetRequiredNumberView(i);
-					receiveButton[i].SetState(UIButtonColor.State.Disabled, true);
+					// Enabled once enough views are counted, the same rule FreeCoinButton applies.
+					receiveButton[i].SetState(ProfileManager.userProfile.numberViewVideo >= GetRequiredNumberView(i) ? UIButtonColor.State.Normal : UIButtonColor.State.Disabled, true);
 				}
 			}
 		}

@@ -60,8 +60,8 @@ public class HeaderPanel : BaseShopPanel
             // Time left until the next unit, shown as minutes and seconds of this span.
             TimeSpan remainTime = TimeSpan.FromSeconds(MenuData.FUEL_REGEN_DELTA) - new TimeSpan(DateTime.Now.Ticks - ProfileManager.userProfile.lastGenFuel.Data.Ticks);
 
-            minuteLabel.text = String.Format("{0:n00}", remainTime.Minutes);
-            secondLabel.text = String.Format("{0:n00}", remainTime.Seconds);
+            minuteLabel.text = String.Format("{0:00}", remainTime.Minutes);
+            secondLabel.text = String.Format("{0:00}", remainTime.Seconds);
         }
 
 
@@ -110,7 +110,7 @@ public class HeaderPanel : BaseShopPanel
     public void openLeaderboard()
     {
         AndroidJavaClass sdk = new AndroidJavaClass("com.jalnevex.engine.SDK");
-        sdk.CallStatic("onShowMore");
+        sdk.CallStatic("onShowLeaderboard");
     }
 
     public void openMoreGames()
@@ -122,7 +122,7 @@ public class HeaderPanel : BaseShopPanel
     public void openShare()
     {
         AndroidJavaClass sdk = new AndroidJavaClass("com.jalnevex.engine.SDK");
-        sdk.CallStatic("onShowMore");
+        sdk.CallStatic("onShare");
     }
 
     public void rateUs()

@@ -180,9 +180,8 @@ public class RollGift : MonoBehaviour {
 					items[i].transform.localPosition = temp;
 				}
 				
-				// lastItem becomes 0 each time item 0 wraps; countRoll then rises once per
-				// remaining loop iteration, so stop may trigger early.
-				if(lastItem == 0)
+				// One pass is counted each time item 0 wraps, so stop comes after three passes.
+				if(i == 0 && temp.x <= deadLine)
 				{
 					countRoll++;
 					if(countRoll == 3)

@@ -349,7 +349,7 @@ public class ShopTests
 		Assert.Equal(9, (int)p.fuel);
 		Assert.Equal(0.9f, h.fuelSprite.fillAmount, 3);
 		Assert.True(h.timeSprite.gameObject.activeSelf);
-		Assert.Equal("4", h.minuteLabel.text);
+		Assert.Equal("04", h.minuteLabel.text);
 		Assert.Equal("59", h.secondLabel.text);
 		p.lastGenFuel.setValue(DateTime.Now.AddSeconds(-700));
 		Engine.frame(Play.FRAME);
@@ -390,7 +390,9 @@ public class ShopTests
 			Play.click<QuitGamePanel>("openCrazyMotor");
 			Play.click<QuitGamePanel>("feedBack");
 		});
-		Assert.Equal(7, count(log, "com.jalnevex.engine.SDK.onShowMore()"));
+		Assert.Equal(5, count(log, "com.jalnevex.engine.SDK.onShowMore()"));
+		Assert.Equal(1, count(log, "com.jalnevex.engine.SDK.onShowLeaderboard()"));
+		Assert.Equal(1, count(log, "com.jalnevex.engine.SDK.onShare()"));
 		Assert.Equal(1, count(log, "com.jalnevex.engine.SDK.onRate()"));
 	}
 
