@@ -65,7 +65,7 @@ public class FreeCoinScene : MonoBehaviour {
 		// AndroidJavaClass works only on an Android device.
 		AndroidJavaClass activityClass				= new AndroidJavaClass("com.gamemenu.engine.SDK");
 		activityClass.CallStatic("onShowVideo");
-		Advertisement.Show(null, new ShowOptions { resultCallback = mj });
+		Advertisement.Show(null, new ShowOptions { resultCallback = HandleShowResult });
 	}
 	
 	public void back() 
@@ -267,7 +267,7 @@ public class FreeCoinScene : MonoBehaviour {
 	/// <summary>
 	/// Handles a video result. Only Finished grants a prize and counts toward the free rewards.
 	/// </summary>
-	void mj(ShowResult result) 
+	void HandleShowResult(ShowResult result) 
 	{
 		switch(result)
 		{
