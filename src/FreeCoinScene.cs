@@ -294,7 +294,7 @@ public class FreeCoinScene : MonoBehaviour {
 			else if(rewardPercent < 75)
 			{
 				// Fuel is only added below 10, but the message is shown either way.
-				if((int)ProfileManager.userProfile.fuel < 10)
+				if(ProfileManager.userProfile.fuel < 10)
 				{
 					ProfileManager.userProfile.fuel.setValue(ProfileManager.userProfile.fuel + 1);
 				}
