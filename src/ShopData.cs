@@ -9,7 +9,7 @@ public class ArmorData
 
     public ArmorData()
     {
-        boughtArmors = new bool[4];
+        boughtArmors = new bool[MenuData.NUMBER_ARMOR];
         for (int i = 0; i < boughtArmors.Length; i++)
         {
             boughtArmors[i] = false;
@@ -24,7 +24,7 @@ public class CarData
     public CarData()
     {
         // Nine cars; car 0 owned from the start and the default in ShopData.selectedCar.
-        boughtCars = new bool[9];
+        boughtCars = new bool[MenuData.NUMBER_CAR];
         boughtCars[0] = true;
 
         for (int i = 1; i < boughtCars.Length; i++)
@@ -41,7 +41,7 @@ public class GunData
     public GunData()
     {
         // Eight guns, each starting unbought with 0 bullets; id equals the array index.
-        guns = new Gun[8];
+        guns = new Gun[MenuData.NUMBER_GUNS];
         for (int i = 0; i < guns.Length; i++)
         {
             guns[i] = new Gun(i, 0);
@@ -69,7 +69,7 @@ public class MissilesData
     public MissilesData()
     {
         // Seven missile types, each starting at 0; id equals the array index.
-        missiles = new Missile[7];
+        missiles = new Missile[MenuData.NUMBER_MISSILES];
         for (int i = 0; i < missiles.Length; i++)
         {
             missiles[i] = new Missile(i, 0);
