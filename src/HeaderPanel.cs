@@ -40,11 +40,11 @@ public class HeaderPanel : BaseShopPanel
             TimeSpan workingTime = new TimeSpan(DateTime.Now.Ticks - ProfileManager.userProfile.lastGenFuel.Data.Ticks);
             // Whole regen intervals passed since lastGenFuel. Example: with a delta of 300 s and
             // 700 s elapsed this gives 2.
-            int hourGenFuel = (int)workingTime.TotalSeconds / MenuData.FUEL_REGEN_DELTA;
-            if (hourGenFuel > 0)
+            int genFuel = (int)workingTime.TotalSeconds / MenuData.FUEL_REGEN_DELTA;
+            if (genFuel > 0)
             {
                 // Added fuel is capped at 10.
-                int temp = ProfileManager.userProfile.fuel + hourGenFuel;
+                int temp = ProfileManager.userProfile.fuel + genFuel;
                 if (temp > 10)
                 {
                     temp = 10;
