@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-// Jobs 16 and 17: the video reward through the ad service, and the view-count rewards.
+// The video reward through the ad service, and the view-count rewards.
 public class FreeCoinTests
 {
 	[Fact]

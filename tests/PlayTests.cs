@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 18 and 19: the start of a run and the car's death, in the play scene as the example builds it.
+// The start of a run and the car's death, in the play scene as the example builds it.
 public class PlayTests
 {
 	[Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Job 20: the profile's values through ProfileManager, PlayerPrefs and DataEncryption.
+// The profile's values through ProfileManager, PlayerPrefs and DataEncryption.
 public class ProfileTests
 {
 	[Fact]

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 12: the Shop scene, built as the example builds it and clicked as the widgets click.
+// The Shop scene, built as the example builds it and clicked as the widgets click.
 public class ShopTests
 {
 	static Menu shop()

@@ -4,7 +4,7 @@ using UnityEngine;
 using com.dev.util.giftcode;
 using Xunit;
 
-// Jobs 13 to 15: the Payment scene's tabs, packs and gift codes.
+// The Payment scene's tabs, packs and gift codes.
 public class StoreTests
 {
 	[Fact]

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using Newtonsoft.Json.Utilities;
 using Xunit;
 
-// Job 21: RandomExtent.Shuffle and the vendored ThreadSafeStore.
+// RandomExtent.Shuffle and the vendored ThreadSafeStore.
 public class UtilityTests
 {
 	[Fact]
